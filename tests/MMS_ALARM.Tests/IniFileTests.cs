@@ -1,0 +1,29 @@
+using System.IO;
+using Xunit;
+
+namespace MMS_ALARM.Tests
+{
+    public class IniFileTests
+    {
+        [Fact]
+        public void CodeHelperSettings_AreWrittenToConfigIni_AndReadBack()
+        {
+            string path = Path.Combine(TestFiles.NewFolder(), "config.ini");
+            CodeHelper.IniFileClass = new IniFile(path);
+
+            CodeHelper.UserID = "lee";
+            CodeHelper.AlarmTimer = "10";
+            CodeHelper.Opt1 = "Y";
+            CodeHelper.UserID = "kim";
+
+            IniFile ini = new IniFile(path);
+            Assert.Equal("kim", ini.IniReadValue("MMS_ALARM_USERINFO", "$USERID"));
+            Assert.Equal("10", ini.IniReadValue("MMS_ALARM_CONFIG", "$TIMER"));
+            Assert.Equal("Y", ini.IniReadValue("MMS_ALARM_CONFIG", "$OPT1"));
+            Assert.Equal("", ini.IniReadValue("MMS_ALARM_CONFIG", "$OPT2"));
+            Assert.Equal("", ini.IniReadValue("NO_SECTION", "$USERID"));
+            Assert.Equal("", new IniFile(path + ".missing").IniReadValue("MMS_ALARM_USERINFO", "$USERID"));
+            Assert.Single(File.ReadAllLines(path), line => line.StartsWith("$USERID"));
+        }
+    }
+}
