@@ -11,10 +11,6 @@ namespace System.Data.SqlServerCe
         private SqlCeConnection _connection;
         private CommandType _commandType = CommandType.Text;
 
-        public SqlCeCommand()
-        {
-        }
-
         public SqlCeCommand(string commandText, SqlCeConnection connection)
         {
             this.CommandText = commandText;

@@ -4,18 +4,13 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public sealed class SqlCeDataReader : IDisposable
+    public sealed class SqlCeDataReader
     {
         private readonly SqliteDataReader _inner;
 
         internal SqlCeDataReader(SqliteDataReader inner)
         {
             this._inner = inner;
-        }
-
-        public object this[int ordinal]
-        {
-            get { return this._inner[ordinal]; }
         }
 
         public object this[string name]
@@ -31,11 +26,6 @@ namespace System.Data.SqlServerCe
         public void Close()
         {
             this._inner.Close();
-        }
-
-        public void Dispose()
-        {
-            this._inner.Dispose();
         }
     }
 }

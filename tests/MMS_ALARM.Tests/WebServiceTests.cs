@@ -43,6 +43,7 @@ namespace MMS_ALARM.Tests
             CodeHelper.Opt1_1 = "Y";
             CodeHelper.Opt1_2 = "N";
             CodeHelper.Opt2 = "N";
+            CodeHelper.Opt2_1 = "Y";
             CodeHelper.Opt3 = "N";
             CodeHelper.Opt4 = "N";
         }
