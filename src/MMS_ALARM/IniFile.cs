@@ -39,7 +39,7 @@ namespace MMS_ALARM
         public void IniWriteValue(string section, string key, string value)
         {
             List<string> lines = new List<string>(File.Exists(this._path) ? File.ReadAllLines(this._path) : new string[0]);
-            int sectionIndex = FindSection(lines.ToArray(), section);
+            int sectionIndex = FindSection(lines, section);
 
             if (sectionIndex < 0)
             {
@@ -48,7 +48,7 @@ namespace MMS_ALARM
             }
             else
             {
-                int index = FindKey(lines.ToArray(), sectionIndex, key);
+                int index = FindKey(lines, sectionIndex, key);
 
                 if (index < 0)
                 {
@@ -63,9 +63,9 @@ namespace MMS_ALARM
             File.WriteAllLines(this._path, lines.ToArray());
         }
 
-        private static int FindSection(string[] lines, string section)
+        private static int FindSection(IList<string> lines, string section)
         {
-            for (int i = 0; i < lines.Length; i++)
+            for (int i = 0; i < lines.Count; i++)
             {
                 if (string.Equals(lines[i].Trim(), "[" + section + "]", StringComparison.OrdinalIgnoreCase))
                 {
@@ -75,14 +75,14 @@ namespace MMS_ALARM
             return -1;
         }
 
-        private static int FindKey(string[] lines, int sectionIndex, string key)
+        private static int FindKey(IList<string> lines, int sectionIndex, string key)
         {
             if (sectionIndex < 0)
             {
                 return -1;
             }
 
-            for (int i = sectionIndex + 1; i < lines.Length && !lines[i].Trim().StartsWith("["); i++)
+            for (int i = sectionIndex + 1; i < lines.Count && !lines[i].Trim().StartsWith("["); i++)
             {
                 int equal = lines[i].IndexOf('=');
                 if (equal > 0 && string.Equals(lines[i].Substring(0, equal).Trim(), key, StringComparison.OrdinalIgnoreCase))

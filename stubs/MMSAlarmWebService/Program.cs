@@ -39,7 +39,7 @@ namespace MMSAlarmWebService
         }
 
         /// <summary>
-        /// Starts answering on 127.0.0.1:port from dataFile; Stop() on the listener ends it.
+        /// Starts answering on port from dataFile; Stop() on the listener ends it.
         /// </summary>
         public static HttpListener Start(int port, string dataFile)
         {
