@@ -113,5 +113,31 @@ namespace MMS_ALARM.Tests
             Assert.Equal(2, main.CurrAlarmCnt);
             Assert.Equal("title A1", Application.OpenForms.OfType<Sub_Alarm>().Single().AlarmMsg1);
         }
+
+        [Fact]
+        public void MainLoad_WithAWrongPassword_ShowsTheErrorAndCloses()
+        {
+            CodeHelper.UserID = "kim";
+            CodeHelper.UserPW = "park-pw";
+            string caption = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
+                {
+                    caption = form.Text;
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+
+            Main main = new Main();
+            main.Show();
+            timer.Stop();
+
+            Assert.Equal("Error", caption);
+            Assert.True(main.IsDisposed);
+            Assert.Empty(Application.OpenForms.OfType<Sub_Alarm>());
+        }
     }
 }
