@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -58,20 +58,8 @@ namespace MMS_ALARM.Tests
         [Fact]
         public void MessageBoxes_ShowTheirCaptions_AndGiveTheAnswer()
         {
-            string caption = null;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (form.Modal)
-                    {
-                        caption += form.Text + "/";
-                        form.DialogResult = DialogResult.OK;
-                    }
-                }
-            };
-            timer.Start();
+            List<string> captions = new List<string>();
+            Timer timer = TestFiles.AnswerDialogs(captions);
 
             Assert.Equal(DialogResult.OK, CodeHelper.Confirm("저장할까요?"));
             CodeHelper.ErrMsg("오류");
@@ -79,7 +67,7 @@ namespace MMS_ALARM.Tests
             CodeHelper.Msg("완료");
             timer.Stop();
 
-            Assert.Equal("확인!/Error/주의!/확인!/", caption);
+            Assert.Equal(new[] { "확인!", "Error", "주의!", "확인!" }, captions);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -119,23 +120,14 @@ namespace MMS_ALARM.Tests
         {
             CodeHelper.UserID = "kim";
             CodeHelper.UserPW = "park-pw";
-            string caption = null;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
-                {
-                    caption = form.Text;
-                    form.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
+            List<string> captions = new List<string>();
+            Timer timer = TestFiles.AnswerDialogs(captions);
 
             Main main = new Main();
             main.Show();
             timer.Stop();
 
-            Assert.Equal("Error", caption);
+            Assert.Equal(new[] { "Error" }, captions);
             Assert.True(main.IsDisposed);
             Assert.Empty(Application.OpenForms.OfType<Sub_Alarm>());
         }
