@@ -288,7 +288,7 @@ public class DataPacket : IList, ICollection, IEnumerable
             DataPacketProperty property = (DataPacketProperty)enumerator.Current;
             // A duplicate key throws here, because a DataTable cannot hold two columns with the
             // same name.
-            table.Columns.Add(property.Key.ToString(), property.Type);
+            table.Columns.Add(property.Key.ToString(), property.Type ?? typeof(object));
             row[property.Key.ToString()] = property.Value;
         }
         return row;
@@ -310,7 +310,7 @@ public class DataPacket : IList, ICollection, IEnumerable
         while (enumerator.MoveNext())
         {
             DataPacketProperty property = (DataPacketProperty)enumerator.Current;
-            table.Columns.Add(property.Key.ToString(), property.Type);
+            table.Columns.Add(property.Key.ToString(), property.Type ?? typeof(object));
             row[property.Key.ToString()] = property.Value;
         }
         return row;

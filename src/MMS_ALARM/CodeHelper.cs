@@ -9,6 +9,8 @@ using System.Drawing;
 using SHDocVw;
 using System.Text.RegularExpressions;
 using System.Data.SqlServerCe;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace MMS_ALARM
 {
@@ -143,14 +145,28 @@ namespace MMS_ALARM
         {
             get
             {
-                if (_UserPW == null) { _UserPW = IniFileClass.IniReadValue("MMS_ALARM_USERINFO", "$USERPW"); }
+                if (_UserPW == null) { _UserPW = UnprotectPW(IniFileClass.IniReadValue("MMS_ALARM_USERINFO", "$USERPW")); }
                 return _UserPW;
             }
             set
             {
                 _UserPW = value;
-                IniFileClass.IniWriteValue("MMS_ALARM_USERINFO", "$USERPW", value);
+                // 비밀번호는 현재 Windows 사용자 키(DPAPI)로 암호화해서 저장한다.
+                IniFileClass.IniWriteValue("MMS_ALARM_USERINFO", "$USERPW", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser)));
             }
+        }
+
+        /// <summary>
+        /// 설정파일의 비밀번호를 복호화한다.(암호화되지 않은 설정파일의 비밀번호는 그대로 쓴다)
+        /// </summary>
+        private static string UnprotectPW(string storedPW)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(storedPW), null, DataProtectionScope.CurrentUser));
+            }
+            catch (FormatException) { return storedPW; }
+            catch (CryptographicException) { return storedPW; }
         }
 
         private static string _DeptCode;
@@ -583,15 +599,16 @@ namespace MMS_ALARM
         /// <returns></returns>
         public static DataSet GetCategory()
         {
-            XmlReader reader = XmlReader.Create("http://localmms.alarm.example/MMS_ALARM/MMSAlarmCategory.aspx");
+            using (XmlReader reader = XmlReader.Create("http://localmms.alarm.example/MMS_ALARM/MMSAlarmCategory.aspx"))
+            {
+                reader.Read();
 
-            reader.Read();
+                DataSet ds = new DataSet();
 
-            DataSet ds = new DataSet();
+                ds.ReadXml(reader);
 
-            ds.ReadXml(reader);
-
-            return ds;
+                return ds;
+            }
         }
 
         /// <summary>
@@ -601,15 +618,16 @@ namespace MMS_ALARM
         /// <returns>dataset</returns>
         public static DataSet GetXMLByDataSet(string xmlUrl)
         {
-            XmlReader reader = XmlReader.Create(xmlUrl);
+            using (XmlReader reader = XmlReader.Create(xmlUrl))
+            {
+                reader.Read();
 
-            reader.Read();
+                DataSet ds = new DataSet();
 
-            DataSet ds = new DataSet();
+                ds.ReadXml(reader);
 
-            ds.ReadXml(reader);
-
-            return ds;
+                return ds;
+            }
         }
 
         /// <summary>

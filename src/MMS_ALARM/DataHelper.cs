@@ -224,6 +224,7 @@ namespace MMS_ALARM
                 {
                     this.PrepareCommand(command, commandType, parameters);
                     rowCount = command.ExecuteNonQuery();
+                    command.Parameters.Clear();
                 }
 
                 return rowCount;
@@ -280,6 +281,7 @@ namespace MMS_ALARM
                     // Returns the first column of the first row, or null when the result has no
                     // rows.
                     retValue = command.ExecuteScalar();
+                    command.Parameters.Clear();
                 }
                 return retValue;
             }
@@ -332,6 +334,7 @@ namespace MMS_ALARM
             {
                 this.PrepareCommand(conn, command, commandType, parameters);
                 rowCount = command.ExecuteNonQuery();
+                command.Parameters.Clear();
             }
 
             return rowCount;
@@ -556,7 +559,6 @@ namespace MMS_ALARM
         /// <returns></returns>
         public DataSet Fill(string commandText, CommandType commandType, int startRecord, int maxRecords, DataSet dataSet, params SqlCeParameter[] parameters)
         {
-            // startRecord and maxRecords are accepted here but the whole result is loaded.
             try
             {
                 using (SqlCeDataAdapter adapter = new SqlCeDataAdapter(commandText, _connection))
@@ -570,7 +572,7 @@ namespace MMS_ALARM
                         dataSet = new DataSet();
                     }
 
-                    adapter.Fill(dataSet);
+                    adapter.Fill(dataSet, startRecord, maxRecords, DbDataAdapter.DefaultSourceTableName);
                     adapter.SelectCommand.Parameters.Clear();
                 }
                 return dataSet;

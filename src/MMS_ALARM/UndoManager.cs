@@ -17,6 +17,8 @@ namespace MMS_ALARM
         public void AddHistory(T data)
         {
             this.undoStack.Push(data);
+            // ヒストリ数を超えた分は古い履歴から捨てる
+            this.HistoryCapacity = this.historyCapacity;
             // Addをしたら必ず空にする
             this.redoStack.Clear();
         }
@@ -116,9 +118,11 @@ namespace MMS_ALARM
                 {
                     // Count is int and the capacity is uint, so both widen to long and the
                     // comparison cannot overflow.
-                    while (this.undoStack.Count > this.historyCapacity)
+                    if (this.undoStack.Count > this.historyCapacity)
                     {
-                        this.undoStack.Pop();
+                        // The stack lists its newest entry first, so the newest entries are kept
+                        // and the oldest are dropped.
+                        this.undoStack = new System.Collections.Generic.Stack<T>(System.Linq.Enumerable.Reverse(System.Linq.Enumerable.Take(this.undoStack, (int)this.historyCapacity)));
                     }
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlServerCe;
+using System.Linq;
 using Xunit;
 
 namespace MMS_ALARM.Tests
@@ -49,6 +50,9 @@ namespace MMS_ALARM.Tests
             Assert.Equal("01001", ds.Tables["BOARD"].Rows[0]["BOARDID"]);
             Assert.Equal("Table", this._helper.GetDataSet("SELECT * FROM tblBoard").Tables[0].TableName);
             Assert.Throws<ArgumentException>(() => this._helper.Fill("SELECT * FROM tblBoard", null, new[] { "" }));
+            this._helper.ExecuteNonQuery("INSERT INTO tblBoard (SEQ, BOARDID) VALUES ('2', '02001')");
+            DataTable page = this._helper.Fill("SELECT * FROM tblBoard ORDER BY SEQ", CommandType.Text, 1, 1, null).Tables[0];
+            Assert.Equal("2", page.Rows.Cast<DataRow>().Single()["SEQ"]);
         }
 
         [Fact]

@@ -24,6 +24,9 @@ namespace MMS_ALARM.Tests
             Assert.Equal(typeof(int), row.Table.Columns["SEQ"].DataType);
             Assert.Equal(new object[] { "SEQ", 101, "BOARDID", "01001" }, new[] { back.GetKey(0), back["SEQ"].Value, back.GetKey(1), back["BOARDID"].Value });
             Assert.Null(new DataPacket().ToDataRow());
+            DataPacket withNull = Packet();
+            withNull.Add("MEMO", (object)null);
+            Assert.Equal(DBNull.Value, withNull.ToDataRow()["MEMO"]);
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace MMS_ALARM.Tests
         }
 
         [Fact]
-        public void HistoryCapacity_ZeroKeepsEverything_APositiveOneTrimsTheUndoSide()
+        public void HistoryCapacity_ZeroKeepsEverything_APositiveOneKeepsTheNewestEntries()
         {
             UndoManager<int> undo = new UndoManager<int>();
             for (int i = 1; i <= 5; i++)
@@ -35,8 +35,11 @@ namespace MMS_ALARM.Tests
             undo.HistoryCapacity = 0;
             Assert.True(undo.CanUndo);
             undo.HistoryCapacity = 2;
+            undo.AddHistory(6);
             Assert.True(undo.Undo(out data));
+            Assert.Equal(6, data);
             Assert.True(undo.Undo(out data));
+            Assert.Equal(5, data);
             Assert.False(undo.Undo(out data));
         }
     }
