@@ -320,7 +320,7 @@ public class DataPacket : IList, ICollection, IEnumerable
     /// When the flag is true, "@" is added to each key, which is the SQL Server Compact placeholder
     /// form; when false, the keys are used as they are.
     /// </summary>
-    public SqlCeParameter[] ToOracleParameters(bool useColonSign)
+    public SqlCeParameter[] ToSqlCeParameters(bool useAtSign)
     {
         // Returns null for an empty packet; it is passed straight on as the command's parameter
         // list.
@@ -335,7 +335,7 @@ public class DataPacket : IList, ICollection, IEnumerable
         {
             DataPacketProperty property = (DataPacketProperty)enumerator.Current;
             string name = property.Key;
-            if (useColonSign)
+            if (useAtSign)
             {
                 name = "@" + property.Key;
             }
@@ -346,9 +346,9 @@ public class DataPacket : IList, ICollection, IEnumerable
         return parameters;
     }
 
-    public SqlCeParameter[] ToOracleParameters()
+    public SqlCeParameter[] ToSqlCeParameters()
     {
-        return this.ToOracleParameters(true);
+        return this.ToSqlCeParameters(true);
     }
 
     /// <summary>

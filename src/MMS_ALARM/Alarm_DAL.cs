@@ -9,10 +9,10 @@ namespace MMS_ALARM
     /// </summary>
     public class Alarm_DAL
     {
-        private DataHelper oraHelper;
+        private DataHelper dataHelper;
         public Alarm_DAL()
         {
-            this.oraHelper = new DataHelper();
+            this.dataHelper = new DataHelper();
         }
 
         internal int InsertAlarmData(DataPacket dp)
@@ -21,9 +21,9 @@ namespace MMS_ALARM
             sbCreateSql.Append(" INSERT INTO tblBoard ");
             sbCreateSql.Append("       (SEQ,BOARDID) ");
             sbCreateSql.Append(" VALUES(@SEQ,@BOARDID) ");
-            // The packet's keys must be SEQ and BOARDID, because ToOracleParameters() prefixes
+            // The packet's keys must be SEQ and BOARDID, because ToSqlCeParameters() prefixes
             // each key with "@" to match the placeholders here.
-            return this.oraHelper.ExecuteNonQuery(sbCreateSql.ToString(), dp.ToOracleParameters());
+            return this.dataHelper.ExecuteNonQuery(sbCreateSql.ToString(), dp.ToSqlCeParameters());
         }
 
         internal DataTable SelectAlarmData(string category)
@@ -31,7 +31,7 @@ namespace MMS_ALARM
             StringBuilder sbGetSql = new StringBuilder(200);
             // Loads the whole table; category plays no part in the query.
             sbGetSql.Append("SELECT  tblBoard.* FROM tblBoard");
-            return this.oraHelper.GetDataTable(sbGetSql.ToString());
+            return this.dataHelper.GetDataTable(sbGetSql.ToString());
         }
     }
 }

@@ -686,44 +686,44 @@ namespace MMS_ALARM
         /// Points the adapter's insert, update and delete commands at the shared connection; a
         /// command that is null is left as it is.
         /// </summary>
-        private void PrepareSqlCeDataAdapter(SqlCeDataAdapter oracleAdapter)
+        private void PrepareSqlCeDataAdapter(SqlCeDataAdapter adapter)
         {
-            if (oracleAdapter.InsertCommand != null)
+            if (adapter.InsertCommand != null)
             {
-                oracleAdapter.InsertCommand.Connection = _connection;
+                adapter.InsertCommand.Connection = _connection;
             }
-            if (oracleAdapter.UpdateCommand != null)
+            if (adapter.UpdateCommand != null)
             {
-                oracleAdapter.UpdateCommand.Connection = _connection;
+                adapter.UpdateCommand.Connection = _connection;
             }
-            if (oracleAdapter.DeleteCommand != null)
+            if (adapter.DeleteCommand != null)
             {
-                oracleAdapter.DeleteCommand.Connection = _connection;
+                adapter.DeleteCommand.Connection = _connection;
             }
         }
 
         /// <summary>
         /// 지정된 데이터셋에 관련된 DB에 업데이트 쿼리를 실행한다.
         /// </summary>
-        /// <param name="oracleAdapter"></param>
+        /// <param name="adapter"></param>
         /// <param name="dataSet"></param>
         /// <param name="sourceTableName"></param>
         /// <returns></returns>
-        public int Update(SqlCeDataAdapter oracleAdapter, DataSet dataSet, string sourceTableName)
+        public int Update(SqlCeDataAdapter adapter, DataSet dataSet, string sourceTableName)
         {
             // The connection is neither opened nor closed here, so the adapter works with it in
             // whatever state it is in.
             int retValue = 0;
 
             //어뎁터의 커맨드 commandText에 커넥션 할당해준다.
-            this.PrepareSqlCeDataAdapter(oracleAdapter);
+            this.PrepareSqlCeDataAdapter(adapter);
 
             // With a table name only that table is written back; with null the adapter's default
             // table mapping is used.
             retValue = 
 				(sourceTableName != null) ?
-				oracleAdapter.Update(dataSet, sourceTableName) :
-				oracleAdapter.Update(dataSet);
+				adapter.Update(dataSet, sourceTableName) :
+				adapter.Update(dataSet);
 
 			return retValue;
         }
@@ -731,37 +731,37 @@ namespace MMS_ALARM
         /// <summary>
         /// 지정된 데이터셋에 관련된 DB에 업데이트 쿼리를 실행한다.
         /// </summary>
-        /// <param name="oracleAdapter"></param>
+        /// <param name="adapter"></param>
         /// <param name="dataSet"></param>
-        public int Update(SqlCeDataAdapter oracleAdapter, DataSet dataSet)
+        public int Update(SqlCeDataAdapter adapter, DataSet dataSet)
         {
-            return this.Update(oracleAdapter, dataSet, null);
+            return this.Update(adapter, dataSet, null);
         }
 
         /// <summary>
         /// 지정된 데이터 테이블에 관련된 DB에 업데이트 쿼리를 실행한다.
         /// </summary>
-        /// <param name="oracleAdapter"></param>
+        /// <param name="adapter"></param>
         /// <param name="dataTable"></param>
-        public int Update(SqlCeDataAdapter oracleAdapter, DataTable dataTable)
+        public int Update(SqlCeDataAdapter adapter, DataTable dataTable)
         {
             //어댑터의 커맨드 commandText에 커넥션 할당해준다.
-            this.PrepareSqlCeDataAdapter(oracleAdapter);
+            this.PrepareSqlCeDataAdapter(adapter);
 
 			// Returns the number of rows the adapter reports as updated, and it fails if a changed
 			// row has no matching command.
-			int retValue = oracleAdapter.Update(dataTable);
+			int retValue = adapter.Update(dataTable);
 			return retValue;
         }
 
-        public int Update(SqlCeDataAdapter oracleAdapter, DataRow[] dataRow)
+        public int Update(SqlCeDataAdapter adapter, DataRow[] dataRow)
         {
             //어댑터의 커맨드 commandText에 커넥션 할당해준다.
-            this.PrepareSqlCeDataAdapter(oracleAdapter);
+            this.PrepareSqlCeDataAdapter(adapter);
 
             // Only the rows in the array are sent, each with the command that matches its row
             // state.
-            int retValue = oracleAdapter.Update(dataRow);
+            int retValue = adapter.Update(dataRow);
             return retValue;
         }
         #endregion

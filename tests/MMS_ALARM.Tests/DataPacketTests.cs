@@ -70,12 +70,12 @@ namespace MMS_ALARM.Tests
         }
 
         [Fact]
-        public void ToOracleParameters_NamesEachKeyWithAnAtSign_OrBare_AndGivesNullForAnEmptyPacket()
+        public void ToSqlCeParameters_NamesEachKeyWithAnAtSign_OrBare_AndGivesNullForAnEmptyPacket()
         {
-            Assert.Equal(new[] { "@SEQ", "@BOARDID" }, Array.ConvertAll(Packet().ToOracleParameters(), p => p.ParameterName));
-            Assert.Equal(new[] { "SEQ", "BOARDID" }, Array.ConvertAll(Packet().ToOracleParameters(false), p => p.ParameterName));
-            Assert.Equal(101, Packet().ToOracleParameters()[0].Value);
-            Assert.Null(new DataPacket().ToOracleParameters());
+            Assert.Equal(new[] { "@SEQ", "@BOARDID" }, Array.ConvertAll(Packet().ToSqlCeParameters(), p => p.ParameterName));
+            Assert.Equal(new[] { "SEQ", "BOARDID" }, Array.ConvertAll(Packet().ToSqlCeParameters(false), p => p.ParameterName));
+            Assert.Equal(101, Packet().ToSqlCeParameters()[0].Value);
+            Assert.Null(new DataPacket().ToSqlCeParameters());
         }
 
         [Fact]
