@@ -116,7 +116,7 @@ public class DataPacket : IList, ICollection, IEnumerable
 
     public int Add(string key, Type type)
     {
-        return this.Add(key, type, (object)null);
+        return this.Add(key, type, null);
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ public class DataPacket : IList, ICollection, IEnumerable
         {
             return this.Add(key, value.GetType(), value);
         }
-        return this.Add(key, (Type)null, (object)null);
+        return this.Add(key, null, null);
     }
 
     /// <summary>
@@ -288,8 +288,8 @@ public class DataPacket : IList, ICollection, IEnumerable
             DataPacketProperty property = (DataPacketProperty)enumerator.Current;
             // A duplicate key throws here, because a DataTable cannot hold two columns with the
             // same name.
-            table.Columns.Add(property.Key.ToString(), property.Type ?? typeof(object));
-            row[property.Key.ToString()] = property.Value;
+            table.Columns.Add(property.Key, property.Type ?? typeof(object));
+            row[property.Key] = property.Value;
         }
         return row;
     }
@@ -310,8 +310,8 @@ public class DataPacket : IList, ICollection, IEnumerable
         while (enumerator.MoveNext())
         {
             DataPacketProperty property = (DataPacketProperty)enumerator.Current;
-            table.Columns.Add(property.Key.ToString(), property.Type ?? typeof(object));
-            row[property.Key.ToString()] = property.Value;
+            table.Columns.Add(property.Key, property.Type ?? typeof(object));
+            row[property.Key] = property.Value;
         }
         return row;
     }

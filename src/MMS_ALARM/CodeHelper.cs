@@ -221,7 +221,7 @@ namespace MMS_ALARM
         {
             get
             {
-                if (_IniFileClass == null) { _IniFileClass = new IniFile(Path.Combine(CurrentDir.ToString(), _LoginFileName)); }
+                if (_IniFileClass == null) { _IniFileClass = new IniFile(Path.Combine(CurrentDir, _LoginFileName)); }
                 return _IniFileClass;
             }
             set 
@@ -872,7 +872,6 @@ namespace MMS_ALARM
         /// </summary>
         public static void Link_Default(string url)
         {
-            Rectangle r = Screen.PrimaryScreen.Bounds;
             SHDocVw.InternetExplorer objIe = new SHDocVw.InternetExplorer();
 
             object Empty = null;
@@ -892,7 +891,6 @@ namespace MMS_ALARM
             }
             else
             {
-                Rectangle r = Screen.PrimaryScreen.Bounds;
                 SHDocVw.InternetExplorer objIe = new SHDocVw.InternetExplorer();
 
                 object Empty = null;
@@ -934,7 +932,6 @@ namespace MMS_ALARM
         /// </summary>
         public static void Link_Notice(string seq, int width, int height)
         {
-            Rectangle r = Screen.PrimaryScreen.Bounds;
             SHDocVw.InternetExplorer objIe = new SHDocVw.InternetExplorer();
 
             object Empty = null;
@@ -998,7 +995,7 @@ namespace MMS_ALARM
                     i++;
                 }
 
-            alarm.Show((IWin32Window)owner);
+            alarm.Show(owner);
 
             Rectangle workSize = Screen.PrimaryScreen.WorkingArea;
             int pointX = workSize.Width - alarm.Bounds.Width - 2;

@@ -713,19 +713,15 @@ namespace MMS_ALARM
         {
             // The connection is neither opened nor closed here, so the adapter works with it in
             // whatever state it is in.
-            int retValue = 0;
-
             //어뎁터의 커맨드 commandText에 커넥션 할당해준다.
             this.PrepareSqlCeDataAdapter(adapter);
 
             // With a table name only that table is written back; with null the adapter's default
             // table mapping is used.
-            retValue = 
+            return
 				(sourceTableName != null) ?
 				adapter.Update(dataSet, sourceTableName) :
 				adapter.Update(dataSet);
-
-			return retValue;
         }
 
         /// <summary>
@@ -750,8 +746,7 @@ namespace MMS_ALARM
 
 			// Returns the number of rows the adapter reports as updated, and it fails if a changed
 			// row has no matching command.
-			int retValue = adapter.Update(dataTable);
-			return retValue;
+			return adapter.Update(dataTable);
         }
 
         public int Update(SqlCeDataAdapter adapter, DataRow[] dataRow)
@@ -761,8 +756,7 @@ namespace MMS_ALARM
 
             // Only the rows in the array are sent, each with the command that matches its row
             // state.
-            int retValue = adapter.Update(dataRow);
-            return retValue;
+            return adapter.Update(dataRow);
         }
         #endregion
     }
