@@ -761,7 +761,7 @@ namespace MMS_ALARM
         /// <param name="val"></param>
         /// <param name="valueLength"></param>
         /// <returns></returns>
-        public static string GetShoutText(object val, int valueLength)
+        public static string GetShortText(object val, int valueLength)
         {
             string tmpVal = RequestNullStr(val);
 
@@ -987,9 +987,9 @@ namespace MMS_ALARM
                 int i = 0;
                 foreach (DataRow dr in dt.Rows)
                 {
-                    if (i == 0) alarm.AlarmMsg1 = GetShoutText(dr["AL_TITLE"], 25);
-                    if (i == 1) alarm.AlarmMsg2 = GetShoutText(dr["AL_TITLE"], 25);
-                    if (i == 2) alarm.AlarmMsg3 = GetShoutText(dr["AL_TITLE"], 25);
+                    if (i == 0) alarm.AlarmMsg1 = GetShortText(dr["AL_TITLE"], 25);
+                    if (i == 1) alarm.AlarmMsg2 = GetShortText(dr["AL_TITLE"], 25);
+                    if (i == 2) alarm.AlarmMsg3 = GetShortText(dr["AL_TITLE"], 25);
 
                     if (i > 3) break;
                     i++;

@@ -612,7 +612,7 @@ namespace MMS_ALARM
                     {
                         // The adapter names its result sets Table, Table1, Table2 and so on; for
                         // example, names {"A","B"} map Table to A and Table1 to B.
-                        string tableName = "Table";
+                        string tableName = DbDataAdapter.DefaultSourceTableName;
 
                         for (int i = 0; i < tableNames.Length; i++)
                         {
@@ -623,7 +623,7 @@ namespace MMS_ALARM
                                 throw new ArgumentException("테이블명은 null이거나 빈문자열일 수 없습니다.", "tableNames");
                             }
                             adapter.TableMappings.Add(tableName, tableNames[i]);
-                            tableName = "Table" + (i + 1).ToString();
+                            tableName = DbDataAdapter.DefaultSourceTableName + (i + 1).ToString();
                         }
                     }
 

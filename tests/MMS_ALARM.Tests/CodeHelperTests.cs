@@ -25,8 +25,8 @@ namespace MMS_ALARM.Tests
         [Fact]
         public void TextHelpers_ShortenKeepLinesAndDropHtml()
         {
-            Assert.Equal("12345678", CodeHelper.GetShoutText("12345678", 5));
-            Assert.Equal("12345...", CodeHelper.GetShoutText("123456789", 5));
+            Assert.Equal("12345678", CodeHelper.GetShortText("12345678", 5));
+            Assert.Equal("12345...", CodeHelper.GetShortText("123456789", 5));
             Assert.Equal("a\r\nb", CodeHelper.GetEnterVal("a\\r\\nb"));
             Assert.Equal("굵게보기", CodeHelper.GetHtmltoText("<b>굵게</b>&nbsp;<a\nhref='x'>보기</a>"));
         }
